@@ -1,5 +1,27 @@
 namespace tracelib
 {
+    /// <summary>
+    /// The coclass interface of the control: new Trace() creates a TraceClass.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComImport]
+    [global::System.Runtime.InteropServices.Guid("2A24BC14-51FF-4209-8AD3-EBD00FB74F23")]
+    [global::System.Runtime.InteropServices.CoClass(typeof(TraceClass))]
+    public interface Trace : _DTrace, _DTraceEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The managed events of _DTraceEvents. The runtime hands their add and remove calls to the
+    /// provider named here.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComEventInterface(typeof(_DTraceEvents), typeof(_DTraceEvents_EventProvider))]
+    [global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    public interface _DTraceEvents_Event
+    {
+        event _DTraceEvents_PropertiesEventHandler Properties;
+        event _DTraceEvents_ShowHelpEventHandler ShowHelp;
+    }
+
     [global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
     public sealed class _DTraceEvents_SinkHelper : _DTraceEvents
@@ -499,5 +521,7 @@ namespace tracelib
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(66)]
         public virtual extern void SetDisplayType([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string szType);
+        public virtual extern event _DTraceEvents_PropertiesEventHandler Properties;
+        public virtual extern event _DTraceEvents_ShowHelpEventHandler ShowHelp;
     }
 }
