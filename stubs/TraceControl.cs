@@ -130,8 +130,7 @@ namespace stubs {
         }
 
         short NewTrace(double[] inputs) {
-            traces.Add(new TraceData { Inputs = inputs, Outputs = new double[inputs.Length] });
-            return (short)(traces.Count - 1);
+            return Add(traces, new TraceData { Inputs = inputs, Outputs = new double[inputs.Length] });
         }
 
         static int ClosestPoint(TraceData trace, double input) {
