@@ -12,7 +12,7 @@ namespace tracelib {
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("2A24BC14-51FF-4209-8AD3-EBD00FB74F23")]
-    [TypeLibType(4112)]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _DTrace {
 
         /// <summary>
@@ -470,7 +470,7 @@ namespace tracelib {
     [ComImport]
     [Guid("507BAC26-A220-42B4-9F83-863B02D3F2D0")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(4096)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface _DTraceEvents {
 
         [DispId(1)]
