@@ -50,11 +50,11 @@ namespace tracelib
         /// <summary>
         /// The integer from the control is passed on unchanged.
         /// </summary>
-        public void ShowHelp(int a)
+        public void ShowHelp(int nHelpID)
         {
             if (this.m_ShowHelpDelegate != null)
             {
-                this.m_ShowHelpDelegate(a);
+                this.m_ShowHelpDelegate(nHelpID);
             }
         }
 
