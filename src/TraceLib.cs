@@ -109,7 +109,7 @@ namespace tracelib
 
             // The list is created only after the lookup succeeds. If the lookup throws, the
             // connection point stays null, and the next add call tries Init again.
-            this.m_ConnectionPoint = (global::System.Runtime.InteropServices.ComTypes.IConnectionPoint)ppCP;
+            this.m_ConnectionPoint = ppCP;
             this.m_aEventSinkHelpers = new global::System.Collections.ArrayList();
         }
 
@@ -126,16 +126,13 @@ namespace tracelib
                 {
                     this.Init();
                 }
-                _DTraceEvents_SinkHelper helper;
-                helper = new _DTraceEvents_SinkHelper();
-                int pdwCookie = 0;
+                _DTraceEvents_SinkHelper helper = new _DTraceEvents_SinkHelper();
                 // Each handler gets its own sink and its own Advise cookie, so every subscription
                 // is a separate connection to the control. If Advise throws, the helper is never
                 // added to the list, and nothing is left to undo.
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
                 // The cookie is kept on the helper because the matching remove call needs it for
                 // Unadvise.
-                helper.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_PropertiesDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -205,13 +202,10 @@ namespace tracelib
                 {
                     this.Init();
                 }
-                _DTraceEvents_SinkHelper helper;
-                helper = new _DTraceEvents_SinkHelper();
-                int pdwCookie = 0;
+                _DTraceEvents_SinkHelper helper = new _DTraceEvents_SinkHelper();
                 // A ShowHelp sink holds only the ShowHelp delegate. Its Properties delegate stays
                 // null, so this sink ignores Properties calls from the control.
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_ShowHelpDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
