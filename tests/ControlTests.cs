@@ -7,8 +7,8 @@ using Xunit;
 
 namespace tests {
 
-    // Each job through new Trace() on a registered stand-in control.
-    public class JobTests {
+    // The control's members, group by group, through new Trace() on a registered stand-in control.
+    public class ControlTests {
 
         readonly TraceControl control = TraceControl.Register();
         readonly Trace trace = new Trace();
